@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class InternetCheck : MonoBehaviour
+{
+    public Check check;
+
+    [SerializeField] private string[] uris;
+
+    /// <summary>
+    /// Only the first URI is ever tried: both branches end the coroutine after one request.
+    /// </summary>
+    public IEnumerator Checking(Action<bool> callback)
+    {
+        foreach (string uri in uris)
+        {
+            UnityWebRequest request = UnityWebRequest.Get(uri);
+            // Waits for the request to finish before reading its error state.
+            yield return request.SendWebRequest();
+
+            Debug.Log("{GameLog} => [InternetCheck] - Check \n + URI: " + uri + "\n Network Error: " + request.isNetworkError);
+            if (!request.isNetworkError)
+            {
+
+                callback(true);
+                check.res = true;
+                yield break;
+            }
+            else
+            {
+                callback(false);
+                check.res = false;
+                yield break;
+            }
+
+        }
+    }
+}
