@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Photon.Chat.Demo
+{
+    /// <summary>
+    /// The chat window of the demo; ChannelSelector asks it to show a channel.
+    /// </summary>
+    public class ChatGui : MonoBehaviour
+    {
+        public Text CurrentChannelText;
+
+        private string selectedChannelName;
+
+        public void ShowChannel(string channelName)
+        {
+            this.selectedChannelName = channelName;
+            this.CurrentChannelText.text = this.selectedChannelName;
+        }
+    }
+}
