@@ -15,7 +15,7 @@ namespace Example
     public partial class Session
     {
         private const int LeftUnits = 1 << 8, RightUnits = 1 << 9, LeftCastle = 1 << 10, RightCastle = 1 << 11;
-        private readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        private static Dictionary<string, GameObject> prefabs => PhotonNetwork.Prefabs;
 
         private static LayerMask Mask(int layers) => layers;
 
@@ -102,7 +102,7 @@ namespace Example
             PhotonNetwork.Prefabs.Clear();
             foreach (var prefab in Host.SceneObjects.Where(o => o.transform.parent == null).ToList())
             {
-                prefabs[prefab.name] = PhotonNetwork.Prefabs[prefab.name] = Host.Asset(prefab);
+                prefabs[prefab.name] = Host.Asset(prefab);
             }
         }
 
