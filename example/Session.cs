@@ -44,8 +44,8 @@ namespace Example
                 case "click":
                     var target = GameObject.Find(arg);
                     if (target == null || !Draws(target)) return arg + " is not on screen";
-                    Click(target);
-                    break;
+                    Frame(() => Click(target));
+                    return Screen();
                 case "key":
                     if (!Enum.TryParse(arg, out KeyCode key) || int.TryParse(arg, out _)) return "no key " + arg;
                     Host.Press(key);
@@ -68,10 +68,10 @@ namespace Example
         }
 
         /// <summary>One frame; when it loads a scene, that scene's first frame too, as the start does.</summary>
-        private static void Frame()
+        private static void Frame(Action input = null)
         {
             int scene = SceneManager.GetActiveScene().handle;
-            Host.Frame();
+            Host.Frame(input);
             if (SceneManager.GetActiveScene().handle != scene) Host.Frame();
         }
 

@@ -68,7 +68,8 @@ public class AdminResult : MonoBehaviour
 
     public void Ok()
     {
-        // Time.timeScale is not reset here, so it stays at whatever it was when the menu loads.
+        // The pause window and a fallen castle leave time at zero, so it is restored for the menu.
+        Time.timeScale = 1;
         SceneManager.LoadScene("Menu");
     }
 

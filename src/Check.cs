@@ -22,10 +22,12 @@ public class Check : MonoBehaviour
 
     void Update()
     {
-        // Runs every frame, so before the probe finishes res is false and the error panel shows.
+        // Runs every frame, so before the probe finishes res is false and the error panel shows;
+        // it is hidden again once the probe succeeds.
         if (res)
         {
             PlayerPrefs.SetInt("connection", 1);
+            errorPanel.SetActive(false);
             connection.gameObject.SetActive(true);
         }
         else

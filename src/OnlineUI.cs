@@ -436,6 +436,7 @@ public class OnlineUI : MonoBehaviour
 
     public void BackToMenu() 
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Menu");
     }
 }

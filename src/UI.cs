@@ -359,6 +359,7 @@ public class UI : MonoBehaviour
     public void BackToMenu()
     {
         // The scene must be named "Menu" and be in the build settings.
+        Time.timeScale = 1;
         SceneManager.LoadScene("Menu");
     }
 }

@@ -21,6 +21,8 @@ namespace Tests
             play.Do("wait 0.6");
             Assert.Equal(0f, Time.timeScale);
             Assert.True(Play.Find<AdminResult>().did);
+            play.Do("click BackToMenu");
+            Assert.Equal(1f, Time.timeScale);
         }
 
         [Theory]
@@ -50,6 +52,7 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
             play.Do("click Pause", "click Ok");
             Assert.StartsWith("== Menu ==", play.Screen);
+            Assert.Equal(1f, Time.timeScale);
         }
 
         [Fact]

@@ -11,7 +11,10 @@ namespace Tests
         [Fact]
         public void AnAnsweredProbeConnectsAndOpensOnlinePlay()
         {
-            var play = Play.Online();
+            var play = new Play(null, Play.AnsweringServer());
+            var errorPanel = GameObject.Find("ErrorPanel");
+            play.Do("wait 0.1");
+            Assert.False(errorPanel.activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("connection"));
             Assert.StartsWith("== Menu ==", play.Screen);
             Assert.Contains("\nOnline\n", play.Screen);
