@@ -44,7 +44,8 @@ public class Boll : MonoBehaviour
             {
                 enemy.TakeDamage(1);
                 // The 0.2 second delay lets the arrow visibly reach the target before it
-                // disappears.
+                // disappears; its collider goes at once, so it hits nothing more.
+                GetComponent<Collider2D>().enabled = false;
                 Destroy(gameObject, 0.2f);
             }
         }

@@ -42,7 +42,9 @@ public class Boll1 : MonoBehaviour
             if (collision.CompareTag("EnemyLeft") || collision.CompareTag("CastleLeft"))
             {
                 enemy.TakeDamage(1);
-                // The short delay keeps the arrow visible on contact before it is removed.
+                // The short delay keeps the arrow visible on contact before it is removed; the
+                // collider goes at once, so it hits nothing more.
+                GetComponent<Collider2D>().enabled = false;
                 Destroy(gameObject, 0.2f);
             }
         }

@@ -82,12 +82,12 @@ public class Elf : MonoBehaviour
     {
         anim.SetTrigger("Atack");
 
-        // The arrow is spawned as a child of spawnBoll, so it moves along with that transform.
-        Instantiate(boll, spawnBoll); //через точку создавай стрелы
+        // The arrow is spawned at spawnBoll, then let go of, so it flies on its own.
+        Instantiate(boll, spawnBoll).transform.SetParent(null); //через точку создавай стрелы
 
         if (fly)
         {
-            Instantiate(boll, spawnBoll);
+            Instantiate(boll, spawnBoll).transform.SetParent(null);
             Invoke("GetInfo", 0.5f);
         }
     }

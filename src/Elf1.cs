@@ -84,11 +84,11 @@ public class Elf1 : MonoBehaviour
     {
         anim.SetTrigger("Atack");
 
-        Instantiate(boll, spawnBoll); //через точку создавай стрелы
+        Instantiate(boll, spawnBoll).transform.SetParent(null); //через точку создавай стрелы
 
         if (fly)
         {
-            Instantiate(boll, spawnBoll);
+            Instantiate(boll, spawnBoll).transform.SetParent(null);
             Invoke("GetInfo", 0.5f);
         }
     }

@@ -11,13 +11,13 @@ public class InternetCheck : MonoBehaviour
     [SerializeField] private string[] uris;
 
     /// <summary>
-    /// Only the first URI is ever tried: both branches end the coroutine after one request.
+    /// Tries the URIs in turn and stops at the first that answers.
     /// </summary>
     public IEnumerator Checking(Action<bool> callback)
     {
         foreach (string uri in uris)
         {
-            UnityWebRequest request = UnityWebRequest.Get(uri);
+            using UnityWebRequest request = UnityWebRequest.Get(uri);
             // Waits for the request to finish before reading its error state.
             yield return request.SendWebRequest();
 
@@ -33,7 +33,6 @@ public class InternetCheck : MonoBehaviour
             {
                 callback(false);
                 check.res = false;
-                yield break;
             }
 
         }

@@ -164,10 +164,10 @@ public class OnlineUI : MonoBehaviour
     /// </summary>
     IEnumerator AddMoney()
     {
-        // Увеличение денег если деньги не равны максимальным деньгам
-        while (money <= max_money)
+        // Увеличение денег если деньги меньше максимальных денег
+        while (true)
         {
-            if (money != max_money)
+            if (money < max_money)
             {
                 money++;
             }
@@ -177,10 +177,10 @@ public class OnlineUI : MonoBehaviour
 
     IEnumerator AddMoney1()
     {
-        // Увеличение денег если деньги не равны максимальным деньгам
-        while (money1 <= max_money1)
+        // Увеличение денег если деньги меньше максимальных денег
+        while (true)
         {
-            if (money1 != max_money1)
+            if (money1 < max_money1)
             {
                 money1++;
             }

@@ -112,9 +112,9 @@ public class UI : MonoBehaviour
     /// </summary>
     IEnumerator AddMoney()
     {
-        while (money <= max_money)
+        while (true)
         {
-            if (money != max_money)
+            if (money < max_money)
             {
                 money++;
             }
@@ -124,9 +124,9 @@ public class UI : MonoBehaviour
     IEnumerator AddMoney1()
     {
 
-        while (money1 <= max_money1)
+        while (true)
         {
-            if (money1 != max_money1)
+            if (money1 < max_money1)
             {
                 money1++;
             }

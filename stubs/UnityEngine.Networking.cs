@@ -4,7 +4,7 @@ using System.Net.Http;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private readonly string uri;
@@ -15,6 +15,9 @@ namespace UnityEngine.Networking
         public bool isNetworkError { get; private set; }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
+
+        /// <summary>The answer is let go of as soon as it comes, so there is nothing left to free.</summary>
+        public void Dispose() { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
