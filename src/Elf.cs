@@ -41,8 +41,7 @@ public class Elf : MonoBehaviour
 
         // The upper bound is exclusive, so the order is 25 to 43, which keeps archers in their own
         // drawing band.
-        int position = Random.Range(25, 44);
-        spriteRenderer.sortingOrder = position;
+        spriteRenderer.sortingOrder = Random.Range(25, 44);
     }
 
     void Update()

@@ -39,8 +39,7 @@ public class Elf1 : MonoBehaviour
 
         SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 
-        int position = Random.Range(25, 44);
-        spriteRenderer.sortingOrder = position;
+        spriteRenderer.sortingOrder = Random.Range(25, 44);
     }
 
     void Update()

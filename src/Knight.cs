@@ -33,8 +33,7 @@ public class Knight : MonoBehaviour
         SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 
         // The order range 63 to 83 draws knights above archers and trolls.
-        int position = Random.Range(63, 84);
-        spriteRenderer.sortingOrder = position;
+        spriteRenderer.sortingOrder = Random.Range(63, 84);
 
     }
     public void Update()

@@ -32,8 +32,7 @@ public class Knight1 : MonoBehaviour
 
         SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 
-        int position = Random.Range(63, 84);
-        spriteRenderer.sortingOrder = position;
+        spriteRenderer.sortingOrder = Random.Range(63, 84);
     }
     public void Update()
     {

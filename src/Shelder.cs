@@ -51,19 +51,19 @@ public class Shelder : MonoBehaviour
     void Start()
     {
         // Orders 85 to 199 plus offsets up to 8 keep every part above knights and archers.
-        int position = Random.Range(85, 200);
+        int order = Random.Range(85, 200);
         anim = GetComponent<Animator>(); //скрипту можно присоединить компонент клипов и поле у данного скрипта принцепиально связывается с аниматором
 
         // The fixed offsets 1 to 8 set the layering of the parts; each instance keeps that
         // layering whatever base value it rolls.
-        gameKost_1.GetComponent<SpriteRenderer>().sortingOrder = position + 7;
-        gameKost_2.GetComponent<SpriteRenderer>().sortingOrder = position + 4;
-        gameKost_3.GetComponent<SpriteRenderer>().sortingOrder = position + 5;
-        gameKost_4.GetComponent<SpriteRenderer>().sortingOrder = position + 8;
-        gameKost_5.GetComponent<SpriteRenderer>().sortingOrder = position + 2;
-        gameKost_6.GetComponent<SpriteRenderer>().sortingOrder = position + 3;
-        gameKost_7.GetComponent<SpriteRenderer>().sortingOrder = position + 1;
-        gameKost_8.GetComponent<SpriteRenderer>().sortingOrder = position + 6;
+        gameKost_1.GetComponent<SpriteRenderer>().sortingOrder = order + 7;
+        gameKost_2.GetComponent<SpriteRenderer>().sortingOrder = order + 4;
+        gameKost_3.GetComponent<SpriteRenderer>().sortingOrder = order + 5;
+        gameKost_4.GetComponent<SpriteRenderer>().sortingOrder = order + 8;
+        gameKost_5.GetComponent<SpriteRenderer>().sortingOrder = order + 2;
+        gameKost_6.GetComponent<SpriteRenderer>().sortingOrder = order + 3;
+        gameKost_7.GetComponent<SpriteRenderer>().sortingOrder = order + 1;
+        gameKost_8.GetComponent<SpriteRenderer>().sortingOrder = order + 6;
     }
     void Update()
     {

@@ -45,17 +45,17 @@ public class SkeletScript1 : MonoBehaviour
     {
         // The int overload excludes the upper bound, so the base is 201..299. The fixed offsets
         // keep the nine parts layered in the same order, e.g. base 250 gives orders 255 to 263.
-        int myNum = Random.Range(201, 300);
+        int order = Random.Range(201, 300);
         anim = GetComponent<Animator>();
-        gameKost_1.GetComponent<SpriteRenderer>().sortingOrder = myNum + 8;
-        gameKost_2.GetComponent<SpriteRenderer>().sortingOrder = myNum + 10;
-        gameKost_3.GetComponent<SpriteRenderer>().sortingOrder = myNum + 6;
-        gameKost_4.GetComponent<SpriteRenderer>().sortingOrder = myNum + 13;
-        gameKost_5.GetComponent<SpriteRenderer>().sortingOrder = myNum + 5;
-        gameKost_6.GetComponent<SpriteRenderer>().sortingOrder = myNum + 7;
-        gameKost_7.GetComponent<SpriteRenderer>().sortingOrder = myNum + 12;
-        gameKost_8.GetComponent<SpriteRenderer>().sortingOrder = myNum + 11;
-        gameKost_9.GetComponent<SpriteRenderer>().sortingOrder = myNum + 9;
+        gameKost_1.GetComponent<SpriteRenderer>().sortingOrder = order + 8;
+        gameKost_2.GetComponent<SpriteRenderer>().sortingOrder = order + 10;
+        gameKost_3.GetComponent<SpriteRenderer>().sortingOrder = order + 6;
+        gameKost_4.GetComponent<SpriteRenderer>().sortingOrder = order + 13;
+        gameKost_5.GetComponent<SpriteRenderer>().sortingOrder = order + 5;
+        gameKost_6.GetComponent<SpriteRenderer>().sortingOrder = order + 7;
+        gameKost_7.GetComponent<SpriteRenderer>().sortingOrder = order + 12;
+        gameKost_8.GetComponent<SpriteRenderer>().sortingOrder = order + 11;
+        gameKost_9.GetComponent<SpriteRenderer>().sortingOrder = order + 9;
     }
 
     // Update is called once per frame

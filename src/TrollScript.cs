@@ -34,8 +34,7 @@ public class TrollScript : MonoBehaviour
 
         SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
         // Orders 4 to 23 draw trolls behind every other unit type here.
-        int position = Random.Range(4, 24);
-        spriteRenderer.sortingOrder = position;
+        spriteRenderer.sortingOrder = Random.Range(4, 24);
     }
     void Update()
     {

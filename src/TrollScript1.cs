@@ -31,10 +31,9 @@ public class TrollScript1 : MonoBehaviour
     {
         anim1 = GetComponent<Animator>();
 
-        SpriteRenderer sri; sri = GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
         // Random draw-order in 4..23 so overlapping units don't flicker against each other.
-        int order = Random.Range(4, 24);
-        sri.sortingOrder = order;
+        spriteRenderer.sortingOrder = Random.Range(4, 24);
     }
 
     void Update()
