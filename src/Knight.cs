@@ -71,7 +71,7 @@ public class Knight : MonoBehaviour
 
         // Translate runs before the W check, so the win pose stops movement only from the next
         // frame.
-        transform.Translate(new Vector2(sideSpeed * 1f, 0f) * speed * Time.deltaTime);
+        transform.Translate(new Vector2(sideSpeed, 0f) * speed * Time.deltaTime);
 
         // Pressing W sets speed to 0, but the next Update sets it back to 1 if no enemy is in
         // sight.

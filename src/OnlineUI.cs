@@ -217,7 +217,7 @@ public class OnlineUI : MonoBehaviour
     public void SetLimit1()
     {
         // Лимит денег
-        if (money1 >= tap_money_limit1 && money1 >= tap_money_limit1)
+        if (money1 >= tap_money_limit1)
         {
             if (max_money1 == 15)
             {

@@ -102,7 +102,7 @@ public class Shelder : MonoBehaviour
         }
 
         // The private sideSpeed is always 1 or 0, so the walking pace comes from speed alone.
-        transform.Translate((speed * Time.deltaTime) * new Vector2(sideSpeed * 1f, 0f));
+        transform.Translate((speed * Time.deltaTime) * new Vector2(sideSpeed, 0f));
     }
     public void GetDamage()
     {

@@ -49,10 +49,8 @@ public class Shelder1 : MonoBehaviour
     }
     void Start()
     {
-        // This GetComponent call is repeated two lines later; both store the same Animator.
         anim = GetComponent<Animator>(); //скрипту можно присоединить компонент клипов и поле у данного скрипта принцепиально связывается с аниматором
         int order = Random.Range(85, 200);
-        anim = GetComponent<Animator>(); //скрипту можно присоединить компонент клипов и поле у данного скрипта принцепиально связывается с аниматором
 
         // The same offsets as Shelder keep the parts layered identically across instances.
         gameKost_1.GetComponent<SpriteRenderer>().sortingOrder = order + 7;

@@ -63,9 +63,8 @@ public class SkeletScript1 : MonoBehaviour
     {
         // Zeroing either speed or sideSpeed stops the unit.
         transform.Translate(speed * Time.deltaTime * new Vector2(-sideSpeed, 0));
-        RaycastHit2D hit;
         // Only colliders on enemy_castle_Layer within length of attakckPos can stop the unit.
-        hit = Physics2D.Raycast(attakckPos.position, Vector2.left, length, enemy_castle_Layer);
+        RaycastHit2D hit = Physics2D.Raycast(attakckPos.position, Vector2.left, length, enemy_castle_Layer);
         if (hit.transform)
         {
             if (hit.transform.CompareTag("CastleLeft"))

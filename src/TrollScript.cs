@@ -71,7 +71,7 @@ public class TrollScript : MonoBehaviour
             sideSpeed = 1;
         }
 
-        transform.Translate((speed * Time.deltaTime) * new Vector2(sideSpeed * 1f, 0f));
+        transform.Translate((speed * Time.deltaTime) * new Vector2(sideSpeed, 0f));
     }
     public void GetDamage()
     {

@@ -162,7 +162,7 @@ public class UI : MonoBehaviour
     }
     public void SetLimit1()
     {
-        if (money1 >= tap_money_limit1 && money1 >= tap_money_limit1)
+        if (money1 >= tap_money_limit1)
         {
             if (max_money1 == 15)
             {
