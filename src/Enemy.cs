@@ -71,16 +71,16 @@ public class Enemy : MonoBehaviour
 
 
     //Это метод, в него передаётся значение урона и он вычитается из количества жизни, всё здесь происходит автоматически
-    public void TakeDamage(int damag)
+    public void TakeDamage(int damage)
     {
         if (Castle == false)
         {
             Debug.Log("АЙ");
-            HP -= damag;
+            HP -= damage;
         }
         else
         {
-            hp -= damag;
+            hp -= damage;
 
             // The display is clamped at 0, while hp itself may go negative.
             if (hp >= 0)

@@ -69,16 +69,16 @@ public class Enemy1 : MonoBehaviour
 
 
     //Это метод, в него передаётся значение урона и он вычитается из количества жизни, всё здесь происходит автоматически
-    public void TakeDamage(int damag)
+    public void TakeDamage(int damage)
     {
         if (Castle1 == false)
         {
             Debug.Log("АЙ");
-            HP1 -= damag;
+            HP1 -= damage;
         }
         else
         {
-            hp1 -= damag;
+            hp1 -= damage;
 
             // The text shows no less than 0, but hp1 can fall below zero under repeated hits.
             if (hp1 >= 0)

@@ -25,8 +25,8 @@ public class OnlineUI : MonoBehaviour
     public Sprite limitSpr;
     public GameObject limitButton;
     public GameObject limitButton1;
-    Image Renderer;
-    Image Renderer1;
+    Image limitImage;
+    Image limitImage1;
 
     public Sprite moneySpr;
     public GameObject moneyButton;
@@ -92,8 +92,8 @@ public class OnlineUI : MonoBehaviour
         StartCoroutine(AddMoney());
         StartCoroutine(AddMoney1());
 
-        Renderer = limitButton.GetComponent<Image>();
-        Renderer1 = limitButton1.GetComponent<Image>();
+        limitImage = limitButton.GetComponent<Image>();
+        limitImage1 = limitButton1.GetComponent<Image>();
     }
 
     void Update()
@@ -198,7 +198,7 @@ public class OnlineUI : MonoBehaviour
                 if (max_money == 15)
                 {
                     managerSource.PlayOneShot(BoostUP);
-                    Renderer.sprite = limitSpr;
+                    limitImage.sprite = limitSpr;
                     tap_money_limit = 12;
                     // Hardcoded 8 matches the price it was checked against.
                     money = money - 8;
@@ -222,7 +222,7 @@ public class OnlineUI : MonoBehaviour
             if (max_money1 == 15)
             {
                 managerSource.PlayOneShot(BoostUP);
-                Renderer1.sprite = limitSpr;
+                limitImage1.sprite = limitSpr;
                 tap_money_limit1 = 12;
                 money1 = money1 - 8;
                 max_money1 = 20;

@@ -92,11 +92,11 @@ public class SkeletScript : MonoBehaviour
     }
     public void GetDamage()
     {
-        Collider2D[] enemy = Physics2D.OverlapCircleAll(attakckPos.position, attackRange, enemy_castle_Layer);
-        foreach (var enemyG in enemy)
+        Collider2D[] enemies = Physics2D.OverlapCircleAll(attakckPos.position, attackRange, enemy_castle_Layer);
+        foreach (var enemyCollider in enemies)
         {
             // Every collider in range on the layer must carry Enemy1.
-            enemyG.GetComponent<Enemy1>().TakeDamage(damage);
+            enemyCollider.GetComponent<Enemy1>().TakeDamage(damage);
         }
         audioSourse.PlayOneShot(audioBoom);
         BomBa.SetActive(false);

@@ -91,10 +91,10 @@ public class SkeletScript1 : MonoBehaviour
     /// </summary>
     public void GetDamage()
     {
-        Collider2D[] enemys = Physics2D.OverlapCircleAll(attakckPos.position, attackRange, enemy_castle_Layer);
-        foreach (Collider2D enemyGameObject in enemys)
+        Collider2D[] enemies = Physics2D.OverlapCircleAll(attakckPos.position, attackRange, enemy_castle_Layer);
+        foreach (Collider2D enemyCollider in enemies)
         {
-            enemyGameObject.GetComponent<Enemy>().TakeDamage(damage);
+            enemyCollider.GetComponent<Enemy>().TakeDamage(damage);
         }
         audioSourse.PlayOneShot(audioBoom);
         BomBa1.SetActive(false);

@@ -27,8 +27,8 @@ public class UI : MonoBehaviour
     public Sprite limitSpr;
     public GameObject limitButton;
     public GameObject limitButton1;
-    private Image Renderer;
-    private Image Renderer1;
+    private Image limitImage;
+    private Image limitImage1;
     public Sprite moneySpr;
     public GameObject moneyButton;
     public GameObject moneyButton1;
@@ -77,8 +77,8 @@ public class UI : MonoBehaviour
         Time.timeScale = 1;
         StartCoroutine(AddMoney());
         StartCoroutine(AddMoney1());
-        Renderer = limitButton.GetComponent<Image>();
-        Renderer1 = limitButton1.GetComponent<Image>();
+        limitImage = limitButton.GetComponent<Image>();
+        limitImage1 = limitButton1.GetComponent<Image>();
     }
     void Update()
     {
@@ -145,7 +145,7 @@ public class UI : MonoBehaviour
             if (max_money == 15)
             {
                 managerSource.PlayOneShot(BoostUP);
-                Renderer.sprite = limitSpr;
+                limitImage.sprite = limitSpr;
                 tap_money_limit = 12;
                 money -= 8;
                 max_money = 20;
@@ -167,7 +167,7 @@ public class UI : MonoBehaviour
             if (max_money1 == 15)
             {
                 managerSource.PlayOneShot(BoostUP);
-                Renderer1.sprite = limitSpr;
+                limitImage1.sprite = limitSpr;
                 tap_money_limit1 = 12;
                 money1 -= 8;
                 max_money1 = 20;
