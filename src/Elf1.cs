@@ -46,9 +46,7 @@ public class Elf1 : MonoBehaviour
     {
         // The direction is fixed instead of point.right, because the flipped scale does not turn
         // the transform's right vector.
-        Vector2 directionOfFire = new Vector2(-1, 0);
-
-        hit = Physics2D.Raycast(point.position, directionOfFire, range, enemyLayer);
+        hit = Physics2D.Raycast(point.position, Vector2.left, range, enemyLayer);
 
         if (hit.transform && (hit.transform.CompareTag("EnemyLeft") || hit.transform.CompareTag("CastleLeft"))) //Это ТЕГ, точнее компонент отвечающий за противников
         {

@@ -32,7 +32,7 @@ public class Menu : MonoBehaviour
         else if (PlayerPrefs.GetInt("connection") == 0)
         {
             ButtonOnline.GetComponent<Button>().interactable = false;
-            ButtonOnline.gameObject.GetComponent<Graphic>().color = Color.red;
+            ButtonOnline.GetComponent<Graphic>().color = Color.red;
         }
     }
 
@@ -80,13 +80,13 @@ public class Menu : MonoBehaviour
         {
             // Read and reset to 0 by OnlineUI, so the choice lasts only one match.
             PlayerPrefs.SetInt("DeathMode", 1);
-            DeathButton.gameObject.GetComponent<Image>().sprite = buttonPress;
+            DeathButton.GetComponent<Image>().sprite = buttonPress;
             OnePush = false;
         }
         else
         {
             PlayerPrefs.SetInt("DeathMode", 0);
-            DeathButton.gameObject.GetComponent<Image>().sprite = buttonIdle;
+            DeathButton.GetComponent<Image>().sprite = buttonIdle;
             OnePush = true;
         }
     }
