@@ -10,12 +10,9 @@ namespace Photon.Chat.Demo
     {
         public Text CurrentChannelText;
 
-        private string selectedChannelName;
-
         public void ShowChannel(string channelName)
         {
-            this.selectedChannelName = channelName;
-            this.CurrentChannelText.text = this.selectedChannelName;
+            this.CurrentChannelText.text = channelName;
         }
     }
 }
