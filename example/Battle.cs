@@ -96,8 +96,8 @@ namespace Example
             }
 
             var player = Obj("Player");
-            Add<Player>(player, ("view", player.AddComponent<PhotonView>()));
-            Set(player.GetComponent<Player>(), ("player", player.GetComponent<Player>()));
+            var script = Add<Player>(player, ("view", player.AddComponent<PhotonView>()));
+            Set(script, ("player", script));
 
             PhotonNetwork.Prefabs.Clear();
             foreach (var prefab in Host.SceneObjects.Where(o => o.transform.parent == null).ToList())
